@@ -71,7 +71,9 @@ namespace Torrimex.Toolkit.LanguageTranslation
                 {
                     try
                     {
-                        LoadHashTableFromXMLFile(filename, out _htLanguage);
+                        Hashtable htLanguage;
+                        LoadHashTableFromXMLFile(filename, out htLanguage);
+                        _htLanguage = htLanguage;
                         _currentLanguage = prLanguage;
                         language_loaded = true;
                     }
