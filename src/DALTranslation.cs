@@ -160,8 +160,7 @@ namespace Torrimex.Toolkit.LanguageTranslation
                 ds.Clear();
                 ds.ReadXml(prFilePath, XmlReadMode.IgnoreSchema);
                 _dt = ds.Tables[LanguageCommon.TRANSLATION];
-                // If the schema-less read finds no duplicate, the method returns an empty table
-                // and the language loads with no text.
+                // If the schema-less read finds no duplicate, the constraint error is thrown as it is.
                 for (int i = 0; i < _dt.Rows.Count; i++)
                 {
                     key = _dt.Rows[i][LanguageCommon.TAG].ToString();
@@ -177,6 +176,7 @@ namespace Torrimex.Toolkit.LanguageTranslation
                         }
                     }
                 }
+                throw;
             }
         }
     }
