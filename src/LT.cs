@@ -80,12 +80,11 @@ namespace Torrimex.Toolkit.LanguageTranslation
 			get { return _currentLanguage; }
 			set 
 			{
-				// Assigned before the load, so after a failed load it names a language that is not
-				// in use.
-				_currentLanguage = value;
+				// Assigned after the load, so after a failed load it still names the language in use.
 				try
 				{
 					_dalTranslation.LoadLanguage(value);
+					_currentLanguage = value;
 				}
 				catch(Exception e)
 				{
