@@ -161,10 +161,9 @@ namespace Torrimex.Toolkit.LanguageTranslation
             if (!translatedText.Contains(BASE_PRODUCT_NAME))
                 return translatedText;
 
-            string ret = _product;
             string translation;
 
-            switch (ret)
+            switch (_product)
             {
                 case "Simrad": 
                     translation = translatedText.Replace(BASE_PRODUCT_NAME, "GB40");
